@@ -16,7 +16,7 @@ namespace G2RuntimeSetup
         public static string runtimePath;
        
         // the default runtime ThinCli installation path
-        public static string defaultTCrootDir = Path.GetPathRoot(Environment.SystemDirectory) + @"Valnotia\g2z_thin";
+        public static string defaultTCrootDir = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar) + @"Valnotia\g2z_thin";
 
         // runtime zip files
         public static string runtimeFileName = "G2Runtime.zip";
