@@ -118,6 +118,9 @@ namespace G2RuntimeSetup
             bgWorker_runtimesetup.ReportProgress(1, outputentry);
             outputentry = "arresto eventuali processi attivi";
             bgWorker_runtimesetup.ReportProgress(2, outputentry);
+            Utilities.KillWindowsProcess("acuthin", Globals.runtimePath);
+            Utilities.KillWindowsProcess("wrun32", Globals.runtimePath);
+            Utilities.KillWindowsProcess("acurcl", Globals.runtimePath);
 
             // unzip runtime
             outputentry = "installazione runtime";
@@ -221,12 +224,6 @@ namespace G2RuntimeSetup
         private void bgWorker_runtimesetup_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             label_status.Text = e.UserState.ToString();
-            if (e.ProgressPercentage == 2)  // arresto processi attivi
-            {
-                Utilities.KillWindowsProcess("acuthin", Globals.runtimePath);
-                Utilities.KillWindowsProcess("wrun32", Globals.runtimePath);
-                Utilities.KillWindowsProcess("acurcl", Globals.runtimePath);
-            }
         }
 
         #endregion
