@@ -25,6 +25,7 @@ namespace G2RuntimeSetup
                 }
             if (isHelp)
             { 
+                Utilities.DisplayUsage();
                 Environment.Exit(0);
             }
             else
