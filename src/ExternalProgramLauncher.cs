@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 
 namespace G2RuntimeSetup
 {
@@ -36,9 +37,10 @@ namespace G2RuntimeSetup
                     {
                         if (pDosRedirect)
                         {
-                            if (getError)
-                                pDosError = myProcess.StandardError.ReadToEnd();
+                            Task<string> errorRead = myProcess.StandardError.ReadToEndAsync();
                             pDosOutput = myProcess.StandardOutput.ReadToEnd();
+                            if (getError)
+                                pDosError = errorRead.Result;
                         }
                         myProcess.WaitForExit();
                         pExitCode = myProcess.ExitCode;
@@ -48,6 +50,7 @@ namespace G2RuntimeSetup
             catch (Exception ex)
             {
                 runningProcessError = Path.GetFileName(pPath) + ": " + ex.Message;
+                pExitCode = 1;
             }
         }
     }

@@ -173,7 +173,7 @@ namespace G2RuntimeSetup
             // new thin client installation: ask for server address
             string serverAddress = "";
             bool connected = false;
-            TopMost = false;
+            Invoke(new Action(() => TopMost = false));
             do
             {
                 if (Utilities.InputBox("Gestionale2 Valnotia", "Indica indirizzo:porta di connessione al server di Gestionale2", false, ref serverAddress) == DialogResult.OK)
@@ -200,8 +200,9 @@ namespace G2RuntimeSetup
                             Directory.GetParent(IniFile.g2zclientIniFile).Create();
                             File.WriteAllText(IniFile.g2zclientIniFile, iniContent);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            MessageBox.Show(ex.Message, "Valnotia Gestionale2", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         ExternalProgramLauncher.Run("acuthin.exe", "--accept", false, false, false, true);
                         ExternalProgramLauncher.Run("acuthin.exe", "\"" + g2zTcIP + "\" gestionale2 -task zZ -ip \"" + g2zTcIP + "\"", false, false, false, true);
@@ -218,7 +219,7 @@ namespace G2RuntimeSetup
                     return;
                 }
             } while (!connected);
-            TopMost = true;
+            Invoke(new Action(() => TopMost = true));
         }
 
         private void bgWorker_runtimesetup_ProgressChanged(object sender, ProgressChangedEventArgs e)

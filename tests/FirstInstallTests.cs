@@ -48,5 +48,17 @@ namespace G2RuntimeSetup
 
             Assert.False(File.Exists(IniFile.g2zclientIniFile));
         }
+
+        [Fact]
+        public void AMissingServerCheckToolIsNoConnection()
+        {
+            ProgramRun.Run(ProgramRun.Answer("Gestionale2 Valnotia", true, form => File.Delete(Path.Combine(root, "g2z_thin", "acurcl.exe"))),
+                           ProgramRun.Enter("127.0.0.1:1"),
+                           ProgramRun.Answer("Valnotia Gestionale2", false, form => form.Close()),
+                           ProgramRun.Answer("Gestionale2 Valnotia", true, form => form.CancelButton.PerformClick()),
+                           ProgramRun.Answer("Gestionale2 Valnotia", false, form => form.Close()));
+
+            Assert.False(File.Exists(IniFile.g2zclientIniFile));
+        }
     }
 }
