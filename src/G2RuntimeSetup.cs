@@ -22,7 +22,7 @@ namespace G2RuntimeSetup
         bool existingRuntime = false;
        // application executable path
         string unzipExeFile = @"\bin\unzip.exe";
-        string seveZipExe = @"\bin\7z\7za.exe";
+        string sevenZipExe = @"\bin\7z\7za.exe";
         string G2clientExeFile = "g2.exe";
 
         public G2RuntimeSetup(string[] args)
@@ -72,7 +72,7 @@ namespace G2RuntimeSetup
 
             // executables paths
             unzipExeFile = Globals.G2rootDir + unzipExeFile;
-            seveZipExe = Globals.programPath + seveZipExe;
+            sevenZipExe = Globals.programPath + sevenZipExe;
 
             Globals.errorLogFile = Globals.programPath + @"\G2RuntimeSetup.err";
 
@@ -131,8 +131,8 @@ namespace G2RuntimeSetup
                 if (File.Exists(unzipExeFile))
                     ExternalProgramLauncher.Run(unzipExeFile, "-o \"" + runtimeZip + "\" -x bin\\unzip.exe ", true, true, true);
                 else // try with 7zip
-                    if (File.Exists(seveZipExe))
-                    ExternalProgramLauncher.Run(seveZipExe, "x -y -o\"" + Globals.runtimePath + "\" \"" + runtimeZip + "\"", true, true, true);
+                    if (File.Exists(sevenZipExe))
+                    ExternalProgramLauncher.Run(sevenZipExe, "x -y -o\"" + Globals.runtimePath + "\" \"" + runtimeZip + "\"", true, true, true);
 
                 if (ExternalProgramLauncher.pExitCode != 0)
                     Utilities.WriteOnLog(ExternalProgramLauncher.pDosOutput);
