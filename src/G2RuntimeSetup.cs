@@ -116,7 +116,6 @@ namespace G2RuntimeSetup
             // stop running processes
             outputentry = "arresto eventuali processi attivi";
             bgWorker_runtimesetup.ReportProgress(1, outputentry);
-            outputentry = "arresto eventuali processi attivi";
             bgWorker_runtimesetup.ReportProgress(2, outputentry);
             Utilities.KillWindowsProcess("acuthin", Globals.runtimePath);
             Utilities.KillWindowsProcess("wrun32", Globals.runtimePath);

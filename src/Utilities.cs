@@ -57,9 +57,8 @@ namespace G2RuntimeSetup
                         p.Kill();
                         p.WaitForExit(10000);
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
-                        string msg = e.Message;
                     }
                 }
             }
@@ -87,7 +86,6 @@ namespace G2RuntimeSetup
             textBox.Leave+= InputBox_leave;
             textBox.Enter += InputBox_enter;
             SetForegroundWindow(form.Handle);
-            form.TopMost= true;
             form.Text = title;
             form.Icon = Icon.FromHandle(Resources.g2_setup_multires.GetHicon());
             form.TopMost = true;
