@@ -160,9 +160,9 @@ namespace G2RuntimeSetup
                 ini = new IniFile(IniFile.g2zclientIniFile);
                 g2zTcIP = ini.IniReadValue(IniFile.g2zClientSection, IniFile.g2zTcIP);
                 ExternalProgramLauncher.Run("acuthin.exe", "--accept", false, false, false, true);
-                if (File.Exists("g2.exe"))
+                if (File.Exists(G2clientExeFile))
                 {
-                    ExternalProgramLauncher.Run("g2.exe", "-thin \"" + g2zTcIP + "\"", false, false, false, true);
+                    ExternalProgramLauncher.Run(G2clientExeFile, "-thin \"" + g2zTcIP + "\"", false, false, false, true);
                     return;
                 }
                 MessageBox.Show("File g2.exe insesistente, riesegui il programma dall' icona di lancio", "Valnotia Gestionale2", MessageBoxButtons.OK, MessageBoxIcon.Hand);
